@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Credits : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

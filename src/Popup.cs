@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Popup : MonoBehaviour
+{
+	private void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+	
+	/*******************************************
+ 	* FUNCTIONS - Button handling              *
+ 	*******************************************/
+ 	
+ 	private void CancelAction()
+ 	{
+ 		Hide();
+ 	}
+}
