@@ -162,7 +162,7 @@ public class AdManager : MonoBehaviour
 			
 			// Initialize the banner
 			InitBanner();
-	        Invoke(InitBanner, 0.1f);
+	        this.Invoke(InitBanner, 0.1f);
 			
 			// Start caching the game interstitial
 			CacheInterstitial(fsRaceZoneName);

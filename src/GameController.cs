@@ -76,7 +76,7 @@ public class GameController : MonoBehaviour {
 
 		// The player's CarController is only enabled in StartRace, so the car cannot move during
 		// the countdown.
-		Invoke(StartRace, 4f);
+		this.Invoke(StartRace, 4f);
 		ui.PlayCountdown();
 
 		LoadingOverlay.FadeOut();
@@ -87,6 +87,7 @@ public class GameController : MonoBehaviour {
 
 	void SetupRecording() {
 		rec = cars[0].gameObject.AddComponent<Recorder>();
+		if (Global.startRecordingOnLoad) rec.StartRecording();
 
 		// Car 0 is the recorded player. recPlayers[i-1] drives opponent car i.
 		recPlayers = new RecordingPlayer[cars.Length - 1];

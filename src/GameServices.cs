@@ -43,6 +43,16 @@ public static class GameServices
             ListenForEvents();
             initialized = true;
 
+            if (PlayerPrefs.GetInt(prefsKey, 0) == 0)
+            {
+                PlayerPrefs.SetInt(prefsKey, 1);
+                PopupGPS.Show();
+            }
+            if (PlayerData.loggedWithGameService)
+            {
+                AuthenticatePlayer();
+            }
+
         }
     }
     public static void AuthenticatePlayer()

@@ -1,0 +1,47 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs the example in its own process, as a player would: an input script and a data folder.
+public static class Game
+{
+	public static string NewData()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "racing-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		return dir;
+	}
+
+	public static string Play(string data, params string[] lines)
+	{
+		string script = Path.Combine(data, "input.txt");
+		File.WriteAllLines(script, lines);
+		var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Example.dll")}\" \"{script}\" \"{data}\"")
+		{
+			RedirectStandardOutput = true,
+			UseShellExecute = false,
+		};
+		using (var process = Process.Start(info))
+		{
+			string output = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+			return output;
+		}
+	}
+
+	// A profile whose training race is done: the first start, then the training race.
+	public static string Trained()
+	{
+		string data = NewData();
+		Play(data, "tap CancelAction", "tap PlayAction", "tap SwipeAction", "wait 5", "hold Throttle 25", "tap RaceAgainAction");
+		return data;
+	}
+
+	public static string Prefs(string data)
+	{
+		return File.ReadAllText(Path.Combine(data, "playerprefs.txt"));
+	}
+}
