@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,13 +18,19 @@ public static class Game
 
 	public static string Play(string data, params string[] lines)
 	{
+		return Run("Example.dll", data, null, lines);
+	}
+
+	public static string Run(string program, string data, string player, params string[] lines)
+	{
 		string script = Path.Combine(data, "input.txt");
 		File.WriteAllLines(script, lines);
-		var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Example.dll")}\" \"{script}\" \"{data}\"")
+		var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, program)}\" \"{script}\" \"{data}\"")
 		{
 			RedirectStandardOutput = true,
 			UseShellExecute = false,
 		};
+		if (player != null) info.Environment["PLAYGAMES_PLAYER"] = player;
 		using (var process = Process.Start(info))
 		{
 			string output = process.StandardOutput.ReadToEnd();
@@ -38,6 +45,20 @@ public static class Game
 		string data = NewData();
 		Play(data, "tap CancelAction", "tap PlayAction", "tap SwipeAction", "wait 5", "hold Throttle 25", "tap RaceAgainAction");
 		return data;
+	}
+
+	// The screens printed: [0] at the start, [i] after the i-th input line.
+	public static string[] Screens(string output)
+	{
+		return output.Split('\n').Where(line => line.StartsWith("screen:")).ToArray();
+	}
+
+	// The part of the output that follows the given input line.
+	public static string After(string output, string line)
+	{
+		int at = output.IndexOf("> " + line + "\n");
+		Assert.True(at >= 0, "no input line " + line);
+		return output.Substring(at);
 	}
 
 	public static string Prefs(string data)

@@ -19,6 +19,7 @@ public static class BurstlyAds
 	private static readonly HashSet<string> interstitialZones = new HashSet<string>();
 	private static readonly HashSet<string> bannerZones = new HashSet<string>();
 	private static readonly HashSet<string> cachedZones = new HashSet<string>();
+	private static readonly HashSet<string> pendingZones = new HashSet<string>();
 	private static readonly HashSet<string> shownBanners = new HashSet<string>();
 	private static readonly HashSet<string> bannersInView = new HashSet<string>();
 
@@ -42,11 +43,15 @@ public static class BurstlyAds
 		return cachedZones.Contains(zone);
 	}
 
-	// Answers later: cached when the placement exists and the device is online, else failed
+	// Answers later: cached when the placement exists and the device is online, else failed; a
+	// request while one for the zone is on its way gets that one's answer
 	public static void cacheAd(string zone)
 	{
+		if (!pendingZones.Add(zone))
+			return;
 		BurstlyAdsTimer.After(cacheTime, delegate
 		{
+			pendingZones.Remove(zone);
 			if (interstitialZones.Contains(zone) && Application.internetReachability != NetworkReachability.NotReachable)
 			{
 				cachedZones.Add(zone);
