@@ -125,6 +125,7 @@ public static class Build
 		overlay.loadingRenderer = Rend(go);
 		overlay.loadingCollider = Box(go, new Vector3(40, 40, 0.1f));
 		overlay.enabledAtStart = enabledAtStart;
+		go.AddComponent<ScaleToRatio>();
 		overlay.hint = Text("LoadingHint", go.transform, "loading", false).gameObject;
 		overlay.dots = new GameObject[3];
 		for (int i = 0; i < 3; i++) overlay.dots[i] = Text("Dot" + i, go.transform, ".", false).gameObject;

@@ -13,10 +13,6 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get { return levelName; } }
 
-		public static int levelCount { get { return Runtime.scenes.Count; } }
-
-		public static bool isLoadingLevel { get { return Runtime.pendingLevel >= 0 || Runtime.loads.Count > 0; } }
-
 		/// <summary>The level loads at the frame's end: every root not kept is destroyed, then the scene is built and woken.</summary>
 		public static void LoadLevel(int index)
 		{
@@ -28,8 +24,6 @@ namespace UnityEngine
 			int index = Runtime.LevelIndex(name);
 			if (Valid(index, name)) Runtime.pendingLevel = index;
 		}
-
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadAsync(index, index.ToString()); }
 
 		public static AsyncOperation LoadLevelAsync(string name) { return LoadAsync(Runtime.LevelIndex(name), name); }
 
@@ -56,10 +50,6 @@ namespace UnityEngine
 		}
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-
-		public static bool isEditor { get { return false; } }
-
-		public static bool isPlaying { get { return true; } }
 
 		public static int targetFrameRate { get; set; } = -1;
 
@@ -89,7 +79,6 @@ namespace UnityEngine
 
 	public sealed class SleepTimeout
 	{
-		public const int NeverSleep = -1;
 		public const int SystemSetting = -2;
 	}
 

@@ -10,18 +10,12 @@ namespace UnityEngine
 
 		public float volume { get; set; } = 1f;
 
-		public float pitch { get; set; } = 1f;
-
-		public bool loop { get; set; }
-
 		public bool mute { get; set; }
 
-		public bool playOnAwake { get; set; } = true;
-
-		/// <summary>From Play until Stop, or until the clip's length (real time) has passed when not looping.</summary>
+		/// <summary>From Play until Stop, or until the clip's length (real time) has passed.</summary>
 		public bool isPlaying
 		{
-			get { return playing && (loop || (object)clip == null || Time.realtimeSinceStartup - startedAt <= clip.length); }
+			get { return playing && ((object)clip == null || Time.realtimeSinceStartup - startedAt <= clip.length); }
 		}
 
 		public void Play()
@@ -32,11 +26,7 @@ namespace UnityEngine
 
 		public void Stop() { playing = false; }
 
-		public void Pause() { playing = false; }
-
 		public void PlayOneShot(AudioClip clip) { }
-
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
 		internal override void Cloned() { playing = false; }
 	}
@@ -46,20 +36,6 @@ namespace UnityEngine
 		/// <summary>Not Unity API: for the host, a clip with no sound.</summary>
 		public AudioClip() { }
 
-		/// <summary>Not Unity API: for the host, a named clip of that length in seconds.</summary>
-		public AudioClip(string name, float length)
-		{
-			this.name = name;
-			this.length = length;
-		}
-
 		public float length { get; private set; }
-	}
-
-	public sealed class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-
-		public static bool pause { get; set; }
 	}
 }

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		float aspectValue = -1f;
-
 		public bool orthographic { get; set; }
 
 		public float orthographicSize { get; set; } = 5f;
@@ -13,22 +11,10 @@ namespace UnityEngine
 
 		public float nearClipPlane { get; set; } = 0.3f;
 
-		public float farClipPlane { get; set; } = 1000f;
-
-		public float depth { get; set; }
-
-		public int cullingMask { get; set; } = -1;
-
 		public int eventMask { get; set; } = -1;
 
-		/// <summary>Screen width / height unless set.</summary>
-		public float aspect { get { return aspectValue > 0f ? aspectValue : (float)Screen.width / Screen.height; } set { aspectValue = value; } }
-
-		public void ResetAspect() { aspectValue = -1f; }
-
-		public int pixelWidth { get { return Screen.width; } }
-
-		public int pixelHeight { get { return Screen.height; } }
+		/// <summary>Screen width / height.</summary>
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
 		public static Camera main

@@ -13,20 +13,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
 
-		public void CancelInvoke() { Runtime.CancelInvokes(this, null); }
-
 		public void CancelInvoke(string methodName) { Runtime.CancelInvokes(this, methodName); }
-
-		public bool IsInvoking() { return Runtime.IsInvoking(this, null); }
-
-		public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
-
-		/// <summary>Runs the routine at once up to its first yield. Its name (for StopCoroutine) is the iterator method's.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			if (routine == null) return null;
-			return Runtime.StartRoutine(this, routine, Runtime.IteratorName(routine));
-		}
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 

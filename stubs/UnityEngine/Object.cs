@@ -20,8 +20,6 @@ namespace UnityEngine
 
 		public int GetInstanceID() { return id; }
 
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		public override bool Equals(object other)
 		{
 			if (other == null) return destroyed;
@@ -53,13 +51,9 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(Object obj) { Runtime.QueueDestroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t) { Runtime.QueueDestroy(obj, t); }
+		public static void Destroy(Object obj) { Runtime.QueueDestroy(obj); }
 
 		public static void DestroyImmediate(Object obj) { Runtime.DestroyNow(obj); }
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Runtime.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -87,15 +81,5 @@ namespace UnityEngine
 			found.CopyTo(result);
 			return result;
 		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			var all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 }

@@ -3,14 +3,8 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
-
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
 		/// <summary>The nearest enabled collider (triggers too) on an active object whose layer is in the mask; a ray starting inside a box does not hit it.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
@@ -21,21 +15,9 @@ namespace UnityEngine
 				if (!Hit(ray, c.bounds, out t) || t > distance || (found && t >= hitInfo.m_Distance)) continue;
 				found = true;
 				hitInfo.m_Distance = t;
-				hitInfo.m_Point = ray.GetPoint(t);
 				hitInfo.m_Collider = c;
 			}
 			return found;
-		}
-
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit;
-			return Raycast(ray, out hit, distance, layerMask);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
 		}
 
 		// Slab test: the distance along the ray where it enters the box.
@@ -66,31 +48,17 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		internal Vector3 m_Point;
-		internal Vector3 m_Normal;
 		internal float m_Distance;
 		internal Collider m_Collider;
 
-		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
-		public Collider collider { get { return m_Collider; } }
-
 		public Transform transform { get { return (object)m_Collider == null ? null : m_Collider.transform; } }
-
-		public Rigidbody rigidbody { get { return (object)m_Collider == null ? null : m_Collider.attachedRigidbody; } }
 	}
 
 	public struct LayerMask
 	{
 		int m_Mask;
 
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public int value { get { return m_Mask; } }
 
 		public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
 	}
@@ -100,10 +68,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 
 		public bool isTrigger { get; set; }
-
-		public PhysicMaterial material { get; set; }
-
-		public PhysicMaterial sharedMaterial { get { return material; } set { material = value; } }
 
 		/// <summary>The rigidbody on this object or its nearest parent that has one.</summary>
 		public Rigidbody attachedRigidbody
@@ -142,37 +106,10 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		bool sleeping;
-
 		public bool isKinematic { get; set; }
 
-		public bool useGravity { get; set; } = true;
-
-		public float mass { get; set; } = 1f;
-
-		public float drag { get; set; }
-
-		public Vector3 velocity { get; set; }
-
-		public Vector3 angularVelocity { get; set; }
-
-		public void Sleep() { sleeping = true; }
-
-		public void WakeUp() { sleeping = false; }
-
-		public bool IsSleeping() { return sleeping; }
+		public void Sleep() { }
 	}
 
-	public class PhysicMaterial : Object
-	{
-		public PhysicMaterial() { }
-
-		public PhysicMaterial(string name) { this.name = name; }
-
-		public float dynamicFriction { get; set; }
-
-		public float staticFriction { get; set; }
-
-		public float bounciness { get; set; }
-	}
+	public class PhysicMaterial : Object { }
 }

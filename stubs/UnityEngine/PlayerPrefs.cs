@@ -37,27 +37,17 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 
 		public static void SetFloat(string key, float value) { Values[key] = value; }
-
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 
 		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
-		public static string GetString(string key) { return GetString(key, ""); }
-
 		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
 		public static void DeleteKey(string key) { Values.Remove(key); }
-
-		public static void DeleteAll() { Values.Clear(); }
 
 		/// <summary>Writes the file (nothing to do when PlayerPrefs were never used).</summary>
 		public static void Save()

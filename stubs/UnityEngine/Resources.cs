@@ -27,32 +27,15 @@ namespace UnityEngine
 			if (!assets.TryGetValue(path, out asset)) return null;
 			return asset is Component ? ((Component)asset).gameObject : asset;
 		}
-
-		/// <summary>As Load, when the asset is of that type (a component type finds the component on a prefab).</summary>
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			var asset = Load(path);
-			if (asset is GameObject && typeof(Component).IsAssignableFrom(systemTypeInstance)) return ((GameObject)asset).GetComponent(systemTypeInstance);
-			return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
-		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 	}
 
 	public class TextAsset : Object
 	{
 		readonly string content;
 
-		/// <summary>Not Unity 4 API: for the host, an empty text.</summary>
-		public TextAsset() : this("") { }
-
 		/// <summary>Not Unity 4 API: for the host, a text asset with that content.</summary>
 		public TextAsset(string text) { content = text ?? ""; }
 
 		public string text { get { return content; } }
-
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
-
-		public override string ToString() { return content; }
 	}
 }

@@ -20,12 +20,12 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> starts = new List<MonoBehaviour>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
-		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> destroys = new List<Object>();
 		static HashSet<long> overlaps = new HashSet<long>();
 
 		internal static float FrameLength { get { int rate = Application.targetFrameRate; return 1f / (rate > 0 ? rate : 30); } }
 
-		/// <summary>One frame: pending level, starts, input, fixed updates, Update, triggers, coroutines, invokes, LateUpdate, destroys.</summary>
+		/// <summary>One frame: pending level, starts, input, Update, triggers, coroutines, invokes, LateUpdate, destroys.</summary>
 		internal static void Step()
 		{
 			float frame = FrameLength;
@@ -33,10 +33,9 @@ namespace UnityEngine
 			Time.real += frame;
 			Time.delta = frame * Time.timeScale;
 			Time.now += Time.delta;
-			Input.NewFrame(frame);
+			Input.NewFrame();
 			LoadPending();
 			RunStarts();
-			RunFixedUpdates();
 			RunMessage(Msg.Update);
 			RunTriggers();
 			RunCoroutines();
@@ -47,7 +46,7 @@ namespace UnityEngine
 
 		// Messages: found by name on the script's type or its bases, public or not.
 
-		enum Msg { Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnTriggerEnter }
+		enum Msg { Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnTriggerEnter }
 
 		static readonly string[] msgNames = Enum.GetNames(typeof(Msg));
 		static readonly Dictionary<Type, MethodInfo[]> messages = new Dictionary<Type, MethodInfo[]>();
@@ -87,7 +86,7 @@ namespace UnityEngine
 
 		static void Send(MonoBehaviour script, Msg msg) { Call(Message(script, msg), script, null); }
 
-		internal static void SendMessage(GameObject go, string name, object value, SendMessageOptions options)
+		internal static void SendMessage(GameObject go, string name, object value)
 		{
 			bool received = false;
 			if (!go.destroyed && go.activeInHierarchy)
@@ -106,7 +105,7 @@ namespace UnityEngine
 					Call(method, script, parameters.Length == 0 ? null : new[] { arg });
 				}
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
@@ -179,8 +178,7 @@ namespace UnityEngine
 		{
 			if (script.started || !script.running) return;
 			script.started = true;
-			var routine = Call(Message(script, Msg.Start), script, null) as IEnumerator;
-			if (routine != null) StartRoutine(script, routine, "Start");
+			Call(Message(script, Msg.Start), script, null);
 		}
 
 		static void RunStarts()
@@ -203,17 +201,6 @@ namespace UnityEngine
 				if (msg == Msg.LateUpdate && !script.started) continue;	// woken this frame: starts next frame
 				Begin(script);
 				if (script.running) Call(method, script, null);
-			}
-		}
-
-		static void RunFixedUpdates()
-		{
-			while (Time.fixedDeltaTime > 0f && Time.fixedNow + Time.fixedDeltaTime <= Time.now + 1e-5f)
-			{
-				Time.fixedNow += Time.fixedDeltaTime;
-				Time.inFixed = true;
-				try { RunMessage(Msg.FixedUpdate); }
-				finally { Time.inFixed = false; }
 			}
 		}
 
@@ -250,13 +237,6 @@ namespace UnityEngine
 		}
 
 		// Coroutines.
-
-		internal static string IteratorName(IEnumerator routine)
-		{
-			string typeName = routine.GetType().Name;	// "<MethodName>d__12" for an iterator method
-			int end = typeName.IndexOf('>');
-			return typeName.StartsWith("<") && end > 1 ? typeName.Substring(1, end - 1) : null;
-		}
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
@@ -348,11 +328,6 @@ namespace UnityEngine
 				}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			return invokes.Any(inv => ReferenceEquals(inv.owner, owner) && (name == null || inv.method.Name == name));
-		}
-
 		static void RunInvokes()
 		{
 			float now = Time.time;
@@ -371,20 +346,19 @@ namespace UnityEngine
 			}
 		}
 
-		// Destroying: at the end of the frame (or after a delay), OnDisable then OnDestroy, children too.
+		// Destroying: at the end of the frame, OnDisable then OnDestroy, children too.
 
-		internal static void QueueDestroy(Object obj, float delay)
+		internal static void QueueDestroy(Object obj)
 		{
-			if ((object)obj != null && !obj.destroyed) destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+			if ((object)obj != null && !obj.destroyed) destroys.Add(obj);
 		}
 
 		static void RunDestroys()
 		{
-			for (int i = 0; i < destroys.Count; )
+			while (destroys.Count > 0)
 			{
-				if (destroys[i].Value > Time.time) { i++; continue; }
-				var obj = destroys[i].Key;
-				destroys.RemoveAt(i);
+				var obj = destroys[0];
+				destroys.RemoveAt(0);
 				DestroyNow(obj);
 			}
 		}
@@ -547,7 +521,7 @@ namespace UnityEngine
 		static bool Serialized(FieldInfo f)
 		{
 			if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType);
+			return f.IsPublic && Serializable(f.FieldType);
 		}
 
 		static bool Serializable(Type t)
@@ -623,7 +597,6 @@ namespace UnityEngine
 				if (!go.destroyed && (object)go.tf.parentT == null && !go.kept && !go.isPrefab) DestroyObject(go);
 			Application.level = index;
 			Application.levelName = scenes[index].Key;
-			Time.levelLoadTime = Time.now;
 			suspend++;
 			try { scenes[index].Value(); }
 			catch (Exception e) { Debug.LogException(e); }

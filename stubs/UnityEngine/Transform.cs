@@ -1,12 +1,9 @@
 // Stand-in for UnityEngine.Transform: position, rotation and scale in a hierarchy of parents and children.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
-
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 localPos;
 		internal Quaternion localRot = Quaternion.identity;
@@ -41,11 +38,7 @@ namespace UnityEngine
 		/// <summary>The world scale, ignoring rotation between the levels (as approximate as Unity's).</summary>
 		public Vector3 lossyScale { get { return (object)parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		/// <summary>Unity 4's parent setter: the world position, rotation and scale stay.</summary>
 		public Transform parent
@@ -71,43 +64,11 @@ namespace UnityEngine
 
 		public Transform root { get { return (object)parentT == null ? this : parentT.root; } }
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) { return children[index]; }
-
-		/// <summary>A child by name, or by a path of names separated by '/'.</summary>
-		public Transform Find(string name)
-		{
-			Transform current = this;
-			foreach (var part in name.Split('/'))
-			{
-				Transform next = null;
-				foreach (var child in current.children)
-					if (child.name == part) { next = child; break; }
-				if (next == null) return null;
-				current = next;
-			}
-			return current;
-		}
-
-		public Transform FindChild(string name) { return Find(name); }
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (var t = this; (object)t != null; t = t.parentT)
-				if (ReferenceEquals(t, parent)) return true;
-			return false;
-		}
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
 		public Vector3 TransformPoint(Vector3 position)
 		{
 			var p = localPos + localRot * Vector3.Scale(localScl, position);
 			return (object)parentT == null ? p : parentT.TransformPoint(p);
 		}
-
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
@@ -115,46 +76,9 @@ namespace UnityEngine
 			return Divide(Quaternion.Inverse(localRot) * (p - localPos), localScl);
 		}
 
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
+		public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
 
-		/// <summary>Rotation only, as in Unity: scale and position do not apply to directions.</summary>
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			var turn = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRot = localRot * turn;
-			else rotation = turn * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			var turn = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRot = localRot * turn;
-			else rotation = turn * rotation;
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{

@@ -44,9 +44,5 @@ namespace UnityEngine
 		public bool isDone { get { return isDoneValue; } }
 
 		public float progress { get { return progressValue; } }
-
-		public int priority { get; set; }
-
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }
