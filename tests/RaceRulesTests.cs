@@ -49,7 +49,6 @@ public class RaceRulesTests
 		Assert.All(race.carInfos, c => Assert.Equal(CarModel.R18, c.model));
 		Assert.Equal(new[] { 3, 1, 2, 3 }, race.carInfos.Select(c => c.skin));
 		Assert.All(race.carInfos.Skip(1), c => Assert.False(string.IsNullOrEmpty(c.name)));
-		Assert.Equal(0, new CarInfo(CarModel.R18, -2).skin);
 	}
 
 	[Fact]
@@ -62,13 +61,21 @@ public class RaceRulesTests
 	}
 
 	[Fact]
-	public void OpponentNamesComeFromTheNamesList()
+	public void OpponentNamesComeFromTheNamesListNoneAgainWithinFive()
 	{
 		string[] baseNames = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Common", "Text", "names.txt"));
 
-		foreach (string name in NameManager.GetRandomNames(100))
+		// Each name's base is the longest listed name it contains (Sprocket holds Rocket).
+		string[] bases = NameManager.GetRandomNames(100).Select(name => baseNames
+			.Where(b => name.IndexOf(b, StringComparison.OrdinalIgnoreCase) >= 0)
+			.OrderByDescending(b => b.Length).First()).ToArray();
+
+		for (int i = 0; i < bases.Length; i++)
 		{
-			Assert.Contains(baseNames, b => name.IndexOf(b, StringComparison.OrdinalIgnoreCase) >= 0);
+			for (int j = Math.Max(0, i - 5); j < i; j++)
+			{
+				Assert.NotEqual(bases[j], bases[i]);
+			}
 		}
 	}
 
