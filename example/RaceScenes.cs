@@ -74,7 +74,7 @@ public static class RaceScenes
 		var go = new GameObject(name);
 		var track = go.AddComponent<TrackController>();
 		track.isReverse = reverse;
-		track.lapCount = 2;
+		track.lapCount = 1;	// a straight road: one lap
 		track.checkpointCount = checkpointNum - 1;
 		track.checkpoints = new TrackCheckpoint[checkpointNum];
 		for (int i = 0; i < checkpointNum; i++)

@@ -51,7 +51,7 @@ public class GameController : MonoBehaviour {
 
 		settings = GetComponentInChildren<SettingsMenu>();
 		
-		Global.raceData.trackInfo.lapOverride = 1;
+		if (PlayerData.trainingRaces > 0) Global.raceData.trackInfo.lapOverride = 1;
 	}
 
 	void CreateDebugRace() {

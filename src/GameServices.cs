@@ -12,6 +12,7 @@ public static class GameServices
     static readonly Dictionary<AchievID, string> androidAchievIDMap = new Dictionary<AchievID, string>
     {
         {  AchievID.AllTracks, "ACHIEVEMENT_ID_ALL_TRACKS" }
+    ,   {  AchievID.AllColors, "ACHIEVEMENT_ID_ALL_COLORS"}
     ,   {  AchievID.AllCarsAllColors, "ACHIEVEMENT_ID_ALL_CARS_ALL_COLORS"}
     ,    {  AchievID.AllCars, "ACHIEVEMENT_ID_ALL_CARS" }
     ,    {  AchievID.MaxSpeed1, "ACHIEVEMENT_ID_MAX_SPEED_1" }
@@ -245,6 +246,12 @@ public static class GameServices
             case "bestlap_ravine": newId = "LEADERBOARD_ID_BESTLAP_RAVINE"; break;
             case "bestlap_country": newId = "LEADERBOARD_ID_BESTLAP_COUNTRY"; break;
             case "bestlap_highway": newId = "LEADERBOARD_ID_BESTLAP_HIGHWAY"; break;
+            case "totaltime_monza": newId = "LEADERBOARD_ID_TOTALTIME_MONZA"; break;
+            case "totaltime_canyon": newId = "LEADERBOARD_ID_TOTALTIME_CANYON"; break;
+            case "totaltime_aznom": newId = "LEADERBOARD_ID_TOTALTIME_AZNOM"; break;
+            case "totaltime_ravine": newId = "LEADERBOARD_ID_TOTALTIME_RAVINE"; break;
+            case "totaltime_country": newId = "LEADERBOARD_ID_TOTALTIME_COUNTRY"; break;
+            case "totaltime_highway": newId = "LEADERBOARD_ID_TOTALTIME_HIGHWAY"; break;
         }
 
         GPSAndroid.ReportScore(newId, val);

@@ -118,7 +118,7 @@ public class LoadingOverlay : MonoBehaviour
         if (dots != null && dots.Length > 0)
         {
             // The dots start 0.1 s after the overlay turns white and step every 0.5 s.
-            this.InvokeRepeating(AnimDots, 0.1f, 0.5f);
+            this.ReinvokeRepeating(AnimDots, 0.1f, 0.5f);
         }
         if (hint != null)
         {
@@ -151,6 +151,7 @@ public class LoadingOverlay : MonoBehaviour
 
         loadingRenderer.enabled = false;
         loadingCollider.enabled = false;
+        this.CancelInvoke(AnimDots);
 	}
 
 	#endregion

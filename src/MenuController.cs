@@ -147,7 +147,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 	public void BackFromTrackSelect()
 	{
 		SwitchToPane(carSelectPane);
-		AnalyticsManager.ReportEvent("Main");
+		AnalyticsManager.ReportEvent("Car Select");
 	}
 	
 	// Continue button for the Track Select page -> run the race

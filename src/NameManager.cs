@@ -22,7 +22,7 @@ public static class NameManager
 	{
 		// Get all of the available names from the file
 		TextAsset baseNameText = Resources.Load("Common/Text/names") as TextAsset;
-		baseNames = baseNameText.text.Split('\n');
+		baseNames = baseNameText.text.Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 	}
 	
 	// Puts together an array of random opponent names

@@ -46,7 +46,7 @@ public static class PlayerData
 	
 	/// <summary>
 	/// Field order is name, car, skin list, premium bit, name again, training races, login bit.
-	/// Load reads the fields by these positions.
+	/// Load reads the fields by these positions, so a ';' in the name is saved as ':'.
 	/// </summary>
 	public static void Save()
 	{
@@ -54,7 +54,7 @@ public static class PlayerData
 		
 		// The skin list is written by AppendCollection and read back by
 		// Helper.ParseStringToIntArray, so those two must agree.
-		sb.Append(name)
+		sb.Append(name.Replace(';', ':'))
             .Append(';')
 			.Append(lastPlayedCarNum)
             .Append(';')
@@ -62,7 +62,7 @@ public static class PlayerData
             .Append(';')
 			.Append(premiumVersion.ToBit())
             .Append(';')
-			.Append(name)
+			.Append(name.Replace(';', ':'))
             .Append(';')
             .Append(trainingRaces)
             .Append(';')

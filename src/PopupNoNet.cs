@@ -43,6 +43,6 @@ public class PopupNoNet : MonoBehaviour, IEscapeBackable
 	// Called when the user hits the escape button
 	public void EscapeButtonAction()
 	{
-		ContinueAction();
+		CancelAction();
 	}
 }

@@ -4,6 +4,7 @@ public static class RatingManager
 {
     #region public (platform independent) stuff
     const string prefsKey = "Rate";
+    const int launchesBetweenAsks = 5;
     public static bool hasPlayedAGame = false; //only set it once to true
     static bool hasLaunchedEnoughTimes = false;
     static bool hasRatedThisSession = false; //only set it once to true
@@ -29,7 +30,7 @@ public static class RatingManager
         if (hasPlayedAGame && hasLaunchedEnoughTimes && !hasRatedThisSession)
         {
             hasRatedThisSession = true;
-            PlayerPrefs.SetInt(prefsKey, 0); //reset 'launch counter'            
+            PlayerPrefs.SetInt(prefsKey, launchesBetweenAsks); //reset 'launch counter'            
             return Show();
         }
 

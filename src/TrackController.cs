@@ -275,7 +275,7 @@ public class TrackController : MonoBehaviour
 			{// all checkpoints for current lap -> end for old lap
 				LapFinished( carID, progress );
 			}
-			ToggleCheckpoint( progress.currentCheckpointNum + 1, true );
+			ToggleCheckpoint( ( progress.currentCheckpointNum + 1 ) % checkpoints.Length, true );
 		}
 		// going opposite direction
 		else
@@ -309,6 +309,7 @@ public class TrackController : MonoBehaviour
 
 	private void LapFinished( int carID, PlayerProgress progress )
 	{
+		if( progress.finished ) return;// a finished car crossing the finish again
 		CalcLapTime( progress, ( carID == 0 )? true : false );
 		progress.currentLap++;
 		progress.currentCheckpointNum = 0;
@@ -383,7 +384,7 @@ public class TrackController : MonoBehaviour
 	}
 	
 	public bool HasPlayerBarelyWon()
-	{ return playerProgresses[ 0 ].GetTotalTime() - playerProgresses[ 1 ].GetTotalTime() < 1; }
+	{ return playerProgresses[ 1 ].finished && playerProgresses[ 1 ].GetTotalTime() - playerProgresses[ 0 ].GetTotalTime() < 1; }
 	
 	public float GetTrackAngleForPlayer()
 	{ return buoys[ carsBuoys[ 0 ] ].eulerAngles.y; }

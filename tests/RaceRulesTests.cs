@@ -66,7 +66,7 @@ public class RaceRulesTests
 		string[] baseNames = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "Common", "Text", "names.txt"));
 
 		// Each name's base is the longest listed name it contains (Sprocket holds Rocket).
-		string[] bases = NameManager.GetRandomNames(100).Select(name => baseNames
+		string[] bases = NameManager.GetRandomNames(300).Select(name => baseNames
 			.Where(b => name.IndexOf(b, StringComparison.OrdinalIgnoreCase) >= 0)
 			.OrderByDescending(b => b.Length).First()).ToArray();
 

@@ -29,7 +29,7 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
-	public void FastLapGoesToItsTracksLeaderboardAndLapAchievementWhenSignedIn()
+	public void TimesGoToTheirTracksLeaderboardsAndAchievementsToTheirIdsWhenSignedIn()
 	{
 		GPSAndroid.Init();
 		GPSAndroid.SignIn();
@@ -45,8 +45,14 @@ public class ServicesTests : IDisposable
 			GameServices.ReportTimes(tracks[i], 60.5f, 130);
 
 			Assert.Contains("LEADERBOARD_ID_BESTLAP_" + tracks[i].ToLeaderboardName().ToUpperInvariant() + " 60500", GPSAndroid.scores);
+			Assert.Contains("LEADERBOARD_ID_TOTALTIME_" + tracks[i].ToLeaderboardName().ToUpperInvariant() + " 130000", GPSAndroid.scores);
 			Assert.Contains("ACHIEVEMENT_ID_TRACK_" + (i + 1) + "_LAP", GPSAndroid.achievements);
 		}
+		foreach (GameServices.AchievID achiev in Enum.GetValues(typeof(GameServices.AchievID)))
+		{
+			GameServices.ReportAchiev(achiev);
+		}
+		Assert.Contains("ACHIEVEMENT_ID_ALL_COLORS", GPSAndroid.achievements);
 	}
 
 	[Fact]

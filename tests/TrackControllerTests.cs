@@ -144,6 +144,36 @@ public class TrackControllerTests : IDisposable
 		Assert.True(ui.raceFinishedOverlay.gameObject.activeSelf);
 		Assert.Equal("Ann", firstPlace.nameDisplay.text);
 		Assert.Equal("01:10:00", firstPlace.timeDisplay.text);
+
+		// Driving on over the finish changes nothing.
+		Lap(0, 100);
+		Assert.Equal(70, track.GetTotalTimeForPlayer());
+	}
+
+	[Fact]
+	public void TrackCountingAllItsCheckpointsEndsTheLapBackAtTheFirst()
+	{
+		Build<TrackController>(5, 2, -1);
+		track.SetupCars(cars);
+
+		Pass(0, 0, 1, 2, 3, 4, 0);
+
+		Assert.Equal(1, track.playerProgresses[0].currentLap);
+		Assert.Equal("lap 2/2", ui.lapDisplay.text);
+	}
+
+	[Theory]
+	[InlineData(60.5f, true)]
+	[InlineData(75f, false)]
+	[InlineData(0f, false)]
+	public void PlayerBarelyWonOnlyWhenTheRivalFinishedUnderASecondLater(float rivalTime, bool barely)
+	{
+		LapTrack(1);
+		track.playerProgresses[0].lapTimes[0] = 60;
+		track.playerProgresses[1].lapTimes[0] = rivalTime;
+		track.playerProgresses[1].finished = rivalTime > 0;
+
+		Assert.Equal(barely, track.HasPlayerBarelyWon());
 	}
 
 	[Theory]
@@ -184,7 +214,7 @@ public class TrackControllerTests : IDisposable
 	// A lap track: five checkpoints, the last at the finish, and twenty buoys 10 m apart along +z.
 	void LapTrack(int lapCount)
 	{
-		Build<TrackController>(5, lapCount);
+		Build<TrackController>(5, lapCount, 4);
 		track.SetupCars(cars);
 	}
 
@@ -192,17 +222,17 @@ public class TrackControllerTests : IDisposable
 	// does not update: it has no cars.
 	TrackCheckpoint[] Desert()
 	{
-		Build<DesertTrackController>(21, 1);
+		Build<DesertTrackController>(21, 1, 20);
 		track.enabled = false;
 		return track.GetComponentsInChildren<TrackCheckpoint>();
 	}
 
-	void Build<T>(int checkpoints, int lapCount) where T : TrackController
+	void Build<T>(int checkpoints, int lapCount, int checkpointCount) where T : TrackController
 	{
 		GameObject go = Root("Track");
 		track = go.AddComponent<T>();
 		track.lapCount = lapCount;
-		track.checkpointCount = checkpoints - 1;
+		track.checkpointCount = checkpointCount;
 		track.checkpoints = new TrackCheckpoint[checkpoints];
 		for (int i = 0; i < checkpoints; i++)
 		{
