@@ -258,15 +258,15 @@ public class AdManager : MonoBehaviour
     *******************************************/
     private void BurstlyCallback(string message)
     {
-        string[] berp = message.Split('|');
-        int num = Convert.ToInt32(berp[1]);
+        string[] parts = message.Split('|');
+        int num = Convert.ToInt32(parts[1]);
 
-        switch ((num).ToString("X"))
+        switch (num.ToString("X"))
         {
 		case "1":	// BurstlyResultSucceeded
 			break;
 		case "2":	// BurstlyResultFailed - Ad is not cached
-			if (berp[0] == fsMenuZoneName)
+			if (parts[0] == fsMenuZoneName)
 			{
 				hasFailedCachingInterstitial = true;
 			}
@@ -278,7 +278,7 @@ public class AdManager : MonoBehaviour
 		case "8":	// BurstlyResultAdClosed (ad closed normally)
 			AudioControl.instance.Unmute();
 			isShowingInterstitial = false;
-			if (!IsMenuScene() && berp[0] == fsRaceZoneName)
+			if (!IsMenuScene() && parts[0] == fsRaceZoneName)
 			{
 				if (GameController.instance)
 				{
@@ -291,7 +291,7 @@ public class AdManager : MonoBehaviour
 		case "20":	// BurstlyResultPrompt - ad is about to load
 			break;
 		case "40":	// BurstlyResultAdCached
-			if (adsEnabled && IsMenuScene() && canShowInterstitial && berp[0] == fsMenuZoneName)
+			if (adsEnabled && IsMenuScene() && canShowInterstitial && parts[0] == fsMenuZoneName)
 			{
 				ShowCachedInterstitial(fsMenuZoneName);
 			}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//Custom minimalistic interface expanding MonoBehavior, to use with custom MultiTouchController input manager.
+//Custom minimalistic interface expanding MonoBehavior, to use with custom MTouchSCamController input manager.
 
 public abstract class MultiTouchable : MonoBehaviour
 {

@@ -117,13 +117,13 @@ public static class PlayerStats
     /// </summary>
     private static void CheckForTrackAchiev()
     {
-        bool allRead = true;
+        bool allRaced = true;
         foreach (var item in timesRacedOnTracks)
         {
-            if (item == 0) allRead = false;
+            if (item == 0) allRaced = false;
         }
 
-        if (allRead)
+        if (allRaced)
         {
             GameServices.ReportAchiev(GameServices.AchievID.AllTracks);
         }

@@ -53,16 +53,16 @@ public class Timer : MonoBehaviour
         display.text = FormatTime(time);
     }
     #region static API
-    public static string FormatTime(float timeToFomat)
+    public static string FormatTime(float timeToFormat)
     {
-        int milliseconds = (int)(timeToFomat * 100);
+        int hundredths = (int)(timeToFormat * 100);
         builder.Clear();
-        if (milliseconds < 360000)
+        if (hundredths < 360000)
         {
-            int minutes = milliseconds / 6000;
-            milliseconds %= 6000;
-            int seconds = milliseconds / 100;
-            milliseconds %= 100;
+            int minutes = hundredths / 6000;
+            hundredths %= 6000;
+            int seconds = hundredths / 100;
+            hundredths %= 100;
 
             if (minutes > 9)
             {
@@ -82,27 +82,27 @@ public class Timer : MonoBehaviour
                 builder.Append(0).Append(seconds);
             }
             builder.Append(':');
-            if (milliseconds > 9)
+            if (hundredths > 9)
             {
-                builder.Append(milliseconds);
+                builder.Append(hundredths);
             }
             else
             {
-                builder.Append(0).Append(milliseconds);
+                builder.Append(0).Append(hundredths);
             }
 
             return builder.ToString();
 
 
         }
-        int hours = milliseconds / 360000;
-        milliseconds %= 360000;
-        int readableMins = milliseconds / 6000;
-        milliseconds %= 6000;
-        int readableSeconds = milliseconds / 100;
-        milliseconds %= 100;
+        int hours = hundredths / 360000;
+        hundredths %= 360000;
+        int readableMins = hundredths / 6000;
+        hundredths %= 6000;
+        int readableSeconds = hundredths / 100;
+        hundredths %= 100;
 
-        return builder.AppendFormat("{0:00}:{1:00}:{2:00}:{3:00}", hours, readableMins, readableSeconds, milliseconds).ToString();
+        return builder.AppendFormat("{0:00}:{1:00}:{2:00}:{3:00}", hours, readableMins, readableSeconds, hundredths).ToString();
 
 
     }

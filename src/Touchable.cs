@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Custom minimalistic interface expanding MonoBehavior, to use with custom STouchController input manager.
+/// Custom minimalistic interface expanding MonoBehavior, to use with custom STouchSCamController input manager.
 /// </summary>
 public abstract class Touchable : MonoBehaviour
 {
