@@ -61,9 +61,8 @@ public class DesertTrackCheckpoint : TrackCheckpoint
 	
 	private void FadeFinished()
 	{
-		bool state = activated;
-		ring.enabled = state;
-		enabled = state;
+		ring.enabled = activated;
+		enabled = activated;
 	}
 	
 	void Update()

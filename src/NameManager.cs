@@ -44,28 +44,24 @@ public static class NameManager
 	// Return a single random name with crazy decoration
 	public static string GetRandomName()
 	{
-		string ret;
-		Queue<string> usedNames;
 		string baseName;
 		
 		// Get a random name
 		do
 		{
-			usedNames = lastUsedNames;
 			baseName = baseNames.GetRandom();
-			ret = baseName;
 		}
-		while (usedNames.Contains(baseName) && lastUsedNames.Count < baseNames.Length);
+		while (lastUsedNames.Contains(baseName) && lastUsedNames.Count < baseNames.Length);
 		
 		// Add it to the used list
-		lastUsedNames.Enqueue(ret);
+		lastUsedNames.Enqueue(baseName);
 		if (lastUsedNames.Count > 5)	// Only remember the last 5 names
 		{
 			lastUsedNames.Dequeue();
 		}
 		
 		// Decorate the name and return it
-		return DecorateName(ret);
+		return DecorateName(baseName);
 	}
 	
 	// Pass in a name and it gets decorated

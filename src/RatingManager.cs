@@ -44,8 +44,6 @@ public static class RatingManager
 
     static bool Show()
     {
-        bool isShown = false;
-        isShown = RatingAndroid.Show();
-        return isShown;
+        return RatingAndroid.Show();
     }
 }

@@ -26,7 +26,7 @@ public class SteeringSlider : MultiTouchable
 	
 	private void Refresh()
 	{
-		indicator.SetLocalPositionX((halfLength + currentPosition * halfLength + startX));
+		indicator.SetLocalPositionX(halfLength + currentPosition * halfLength + startX);
 
 		wheel.SetLocalEulerZ( -currentPosition * 135 );
 	}

@@ -144,7 +144,7 @@ public class TrackController : MonoBehaviour
 		for( int ii = 0; ii < cars.Length; ii++ )
 		{
 			playerProgresses[ ii ] = new PlayerProgress( lapCount );
-			cars[ ii ].transform.CopyPosRotFrom( ( ii == 0 ) ? startLocations[ 0 ] : startLocations[ ii ] );
+			cars[ ii ].transform.CopyPosRotFrom( startLocations[ ii ] );
 			carsPositions[ ii ] = cars[ ii ].transform;
 			carsBuoys[ ii ] = startBuoy;// set to beginning before the update
 			passedStart[ ii ] = false;
@@ -310,7 +310,7 @@ public class TrackController : MonoBehaviour
 	private void LapFinished( int carID, PlayerProgress progress )
 	{
 		if( progress.finished ) return;// a finished car crossing the finish again
-		CalcLapTime( progress, ( carID == 0 )? true : false );
+		CalcLapTime( progress, carID == 0 );
 		progress.currentLap++;
 		progress.currentCheckpointNum = 0;
 		if( progress.currentLap >= lapCount )

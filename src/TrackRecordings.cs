@@ -50,12 +50,10 @@ public class TrackRecordings : MonoBehaviour
     public TextAsset GetRandomNotUsed(TextAsset[] carRecords)
     {
         TextAsset retVal;
-        Queue<string> records = lastUsedNames;
         while (true)
         {
-            var textAsset = carRecords.GetRandom();
-            retVal = textAsset;
-            if (!records.Contains(textAsset.name))
+            retVal = carRecords.GetRandom();
+            if (!lastUsedNames.Contains(retVal.name))
                 break;
 
             if (carRecords.Length <= lastUsedNames.Count)
